@@ -30,16 +30,18 @@ public class CannonScript : MonoBehaviour
         float YMove = -Input.GetAxis("Rotate") * Time.deltaTime * RotateSpeed;
 
         // z keeps the total tilt in degrees, summed over every step, and limits the cannon to
-        // about ±90.
+        // ±90.
         z += YMove;
 
         if (z >= 90)
         {
-            YMove = 90;
+            YMove -= z - 90;
+            z = 90;
         }
         else if (z <= -90)
         {
-            YMove = -90;
+            YMove -= z + 90;
+            z = -90;
         }
 
         // Rotation is applied only while the summed tilt stays within ±90 and the rotate key is
@@ -55,6 +57,7 @@ public class CannonScript : MonoBehaviour
         if (Input.GetAxis("Horizontal") != 0)
         {
             transform.rotation = Quaternion.FromToRotation(new Vector3(0, 0, YMove), new Vector3(0, 0, 0));
+            z = 0;
         }
 
         transform.Translate(XMove, 0, 0);

@@ -20,7 +20,7 @@ public class Projectile : MonoBehaviour
         // tilted when it fired.
         transform.Translate(0, YMove, 0);
         //화면 넘어가면 사라지기
-        if (transform.position.y >= MainCamera.top)
+        if (transform.position.y >= MainCamera.top || transform.position.x < MainCamera.left || transform.position.x > MainCamera.right)
         {
             Destroy(gameObject);
         }

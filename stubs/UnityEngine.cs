@@ -126,8 +126,7 @@ namespace UnityEngine
         {
             Time.deltaTime = 0.02f * Time.timeScale;
             foreach (var g in objects.Where(g => !g.started).ToList()) { g.started = true; Send(g, "Start"); }
-            if (Time.timeScale != 0) { Time.deltaTime = 0.02f; SendAll("FixedUpdate"); Triggers(); }
-            Time.deltaTime = 0.02f * Time.timeScale;
+            if (Time.timeScale != 0) { SendAll("FixedUpdate"); Triggers(); }
             SendAll("Update");
             Input.keysDown.Clear();
         }

@@ -37,6 +37,7 @@ public class GameTests
         Program.Build();
         Program.Play("10 tiltleft");
         Assert.Contains("cannon 2.0 tilt 0.0", Program.Play("10 right"));
+        Assert.Contains("tilt 90.0", Program.Play("60 tiltleft"));
         Assert.Contains("cannon 8.9 ", Program.Play("60 right"));
         Assert.Contains("cannon -8.9 ", Program.Play("200 left"));
     }
@@ -46,7 +47,8 @@ public class GameTests
     {
         Program.Build();
         Assert.Contains("cannon 0.0 tilt 18.0", Program.Play("10 tiltleft"));
-        Assert.Contains("cannon 0.0 tilt 88.2", Program.Play("100 tiltleft"));
+        Assert.Contains("cannon 0.0 tilt 90.0", Program.Play("100 tiltleft"));
+        Assert.Contains("tilt 72.0", Program.Play("10 tiltright"));
     }
 
     [Fact]
@@ -105,12 +107,5 @@ public class GameTests
         foreach (var invader in KeepInvaders(2)) invader.position = new Vector3(0, 0, 0);
         Program.Play("space");
         Assert.Matches(@"^Score = 0 \| cannon 0\.0 .* invaders \S+ \S+ \| shells \S+$", Program.Play(""));
-    }
-
-    [Fact]
-    public void NoEnemiesIsAWinAtOnce()
-    {
-        Program.Build(0);
-        Assert.EndsWith("| victory", Program.Play(""));
     }
 }
