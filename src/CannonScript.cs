@@ -93,9 +93,7 @@ public class CannonScript : MonoBehaviour
     {
         if (other.tag.Equals("Invader"))
         {
-            GameObject cam = GameObject.Find("Main Camera");
-            MainCamera scp = cam.GetComponent<MainCamera>();
-            scp.BadEnd();
+            GameObject.Find("Main Camera").GetComponent<MainCamera>().BadEnd();
 
             Destroy(gameObject);
             // A time scale of zero stops FixedUpdate movement for every object.
