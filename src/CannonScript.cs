@@ -27,20 +27,20 @@ public class CannonScript : MonoBehaviour
         float XMove = Input.GetAxis("Horizontal") * Time.deltaTime * MoveSpeed;
        
         //rotating can use transform.Rotate
-        float YMove = -Input.GetAxis("Rotate") * Time.deltaTime * RotateSpeed;
+        float ZRotate = -Input.GetAxis("Rotate") * Time.deltaTime * RotateSpeed;
 
         // z keeps the total tilt in degrees, summed over every step, and limits the cannon to
         // ±90.
-        z += YMove;
+        z += ZRotate;
 
         if (z >= 90)
         {
-            YMove -= z - 90;
+            ZRotate -= z - 90;
             z = 90;
         }
         else if (z <= -90)
         {
-            YMove -= z + 90;
+            ZRotate -= z + 90;
             z = -90;
         }
 
@@ -48,7 +48,7 @@ public class CannonScript : MonoBehaviour
         // held. Each tilt puts the cannon back at the bottom centre.
         if (Input.GetAxis("Rotate") != 0 && z <= 90 && z >= -90)
         {
-            transform.Rotate(0, 0, YMove);
+            transform.Rotate(0, 0, ZRotate);
             transform.position = new Vector3(0, MainCamera.bottom, 0);
         }
 
@@ -56,7 +56,7 @@ public class CannonScript : MonoBehaviour
 
         if (Input.GetAxis("Horizontal") != 0)
         {
-            transform.rotation = Quaternion.FromToRotation(new Vector3(0, 0, YMove), new Vector3(0, 0, 0));
+            transform.rotation = Quaternion.FromToRotation(new Vector3(0, 0, ZRotate), new Vector3(0, 0, 0));
             z = 0;
         }
 
