@@ -35,6 +35,7 @@ public class GameTests
     public void MoveStandsUpAndStopsAtTheBounds()
     {
         Program.Build();
+        KeepInvaders(0);
         Program.Play("10 tiltleft");
         Assert.Contains("cannon 2.0 tilt 0.0", Program.Play("10 right"));
         Assert.Contains("tilt 90.0", Program.Play("60 tiltleft"));
